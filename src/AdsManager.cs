@@ -89,9 +89,6 @@ public class AdsManager : MonoBehaviour
 	void Start ()
 	{
 		RequestInterstitial_Admob ();
-		// Handler is attached only to the first interstitial; later ones created by reloads get no
-		// close handler from here.
-		interstitial.OnAdClosed += HandleInterstialAdClosed;
 	}
 
 
@@ -107,6 +104,7 @@ public class AdsManager : MonoBehaviour
 	public void RequestInterstitial_Admob ()
 	{
 		interstitial = new InterstitialAd (AdmobInterstitial_Android);
+		interstitial.OnAdClosed += HandleInterstialAdClosed;
 
 		AdRequest request = new AdRequest.Builder ()
 			.Build ();

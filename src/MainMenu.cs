@@ -38,8 +38,9 @@ public class MainMenu : MonoBehaviour
 	void Start ()
 	{
 
-		// selectedPlayer is used as a 1-based index; a stored 0 (nothing saved yet) makes index -1
-		// and throws.
+		// selectedPlayer is used as a 1-based index; the very first launch stores player 1.
+		if (!PlayerPrefs.HasKey ("selectedPlayer"))
+			PlayerPrefs.SetInt ("selectedPlayer", 1);
 		int selectedPlayer = PlayerPrefs.GetInt ("selectedPlayer");
 		Debug.Log ("TELVOVIO start = " + selectedPlayer);
 		player.GetComponent<Image> ().sprite = playerTurn [PlayerPrefs.GetInt ("selectedPlayer") - 1];
