@@ -47,10 +47,29 @@ namespace GoogleMobileAds.Api
 		public double Amount;
 	}
 
-	public class InterstitialAd
+	// A loaded ad is shown once.
+	public class LoadedAd
+	{
+		protected bool loaded;
+
+		public bool IsLoaded ()
+		{
+			return loaded;
+		}
+
+		protected bool Use (string what)
+		{
+			if (!loaded)
+				return false;
+			loaded = false;
+			Console.WriteLine ("AdMob: " + what + " shown");
+			return true;
+		}
+	}
+
+	public class InterstitialAd : LoadedAd
 	{
 		string unitId;
-		bool loaded;
 		public event EventHandler<EventArgs> OnAdLoaded, OnAdOpening, OnAdClosed;
 		public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
 
@@ -64,17 +83,10 @@ namespace GoogleMobileAds.Api
 			loaded = MobileAds.Load ("interstitial " + unitId, OnAdLoaded, OnAdFailedToLoad, this);
 		}
 
-		public bool IsLoaded ()
-		{
-			return loaded;
-		}
-
 		public void Show ()
 		{
-			if (!loaded)
+			if (!Use ("interstitial " + unitId))
 				return;
-			loaded = false;
-			Console.WriteLine ("AdMob: interstitial " + unitId + " shown");
 			OnAdOpening?.Invoke (this, EventArgs.Empty);
 			OnAdClosed?.Invoke (this, EventArgs.Empty);
 		}
@@ -86,10 +98,9 @@ namespace GoogleMobileAds.Api
 		}
 	}
 
-	public class RewardBasedVideoAd
+	public class RewardBasedVideoAd : LoadedAd
 	{
 		public static readonly RewardBasedVideoAd Instance = new RewardBasedVideoAd ();
-		bool loaded;
 		public event EventHandler<EventArgs> OnAdLoaded, OnAdOpening, OnAdStarted, OnAdClosed, OnAdLeavingApplication;
 		public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
 		public event EventHandler<Reward> OnAdRewarded;
@@ -99,17 +110,10 @@ namespace GoogleMobileAds.Api
 			loaded = MobileAds.Load ("rewarded video " + unitId, OnAdLoaded, OnAdFailedToLoad, this);
 		}
 
-		public bool IsLoaded ()
-		{
-			return loaded;
-		}
-
 		public void Show ()
 		{
-			if (!loaded)
+			if (!Use ("rewarded video"))
 				return;
-			loaded = false;
-			Console.WriteLine ("AdMob: rewarded video shown");
 			OnAdOpening?.Invoke (this, EventArgs.Empty);
 			OnAdStarted?.Invoke (this, EventArgs.Empty);
 			OnAdRewarded?.Invoke (this, new Reward { Type = "coins", Amount = 25 });

@@ -77,12 +77,13 @@ public class GameOverTests
 	public void HomeAndReplayClearTheScore ()
 	{
 		string[] shows = Play.Shows (Play.Run (Play.StartRound, Play.Goals (2), Play.Crash, "click GameOver OnCollidersClick", "wait 2.1", "click GameOver OnReplayButtonClicked", "wait 0.1", "show",
-			Play.Crash, "show", "click GameOver OnHomeButtonClicked", "wait 0.1", "show"));
+			Play.Goals (1), Play.Crash, "show", "click GameOver OnHomeButtonClicked", "wait 0.1", "show", Play.StartRound, Play.Crash, "show"));
 		Assert.StartsWith ("GamePlay", shows [0]);
 		Assert.Contains ("isGameReset=1", shows [0]);
-		Assert.Contains ("object Score text 0 at", shows [1]);
+		Assert.Contains ("object Score text 1 at", shows [1]);
 		Assert.StartsWith ("MainMenu", shows [2]);
 		Assert.Contains ("object Gold text 2 at", shows [2]);
+		Assert.Contains ("object Score text 0 at", shows [3]);
 	}
 
 	// Game overs are split by the count each one logs; the interstitial of game over n comes
