@@ -224,6 +224,11 @@ namespace UnityEngine
 			return objects.Where (o => o.activeInHierarchy).ToList ();
 		}
 
+		static List<MonoBehaviour> Behaviours ()
+		{
+			return Live ().SelectMany (o => o.components).OfType<MonoBehaviour> ().ToList ();
+		}
+
 		public static void Tap ()
 		{
 			tapped = true;
@@ -249,7 +254,7 @@ namespace UnityEngine
 				body.velocity.y += Rigidbody.gravity * Time.deltaTime;
 				body.transform.position += body.velocity * Time.deltaTime;
 			}
-			List<MonoBehaviour> behaviours = Live ().SelectMany (o => o.components).OfType<MonoBehaviour> ().ToList ();
+			List<MonoBehaviour> behaviours = Behaviours ();
 			foreach (MonoBehaviour behaviour in behaviours) {
 				Awake (behaviour);
 				if (!behaviour.started && !behaviour.destroyed) {
@@ -284,7 +289,7 @@ namespace UnityEngine
 			building = true;
 			scenes [name] ();
 			building = false;
-			foreach (MonoBehaviour behaviour in Live ().SelectMany (o => o.components).OfType<MonoBehaviour> ().ToList ())
+			foreach (MonoBehaviour behaviour in Behaviours ())
 				Awake (behaviour);
 		}
 
