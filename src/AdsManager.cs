@@ -210,8 +210,9 @@ public class AdsManager : MonoBehaviour
 			if (interstitial.IsLoaded ()) {
 				interstitial.Show ();
 			} else {
-				// If not ready on a qualifying count, that chance is skipped and a new load
-				// started.
+				// If not ready on a qualifying count, that chance is skipped, the unready ad
+				// destroyed and a new load started.
+				interstitial.Destroy ();
 				RequestInterstitial_Admob ();
 			}
 		}

@@ -62,6 +62,7 @@ public class GameOver : MonoBehaviour
 		gameOver_HighScore.text = bestScore.ToString ();
 
 		onClick = true;
+		isScopeMoved = false;
 
 		MoveBackgrounds ();
 
@@ -77,11 +78,11 @@ public class GameOver : MonoBehaviour
 			endScreenGUI.GetComponent<RectTransform> ().localPosition = Vector3.zero;
 			scoopGUI.gameObject.SetActive (false);
 			// Credits gold and saves the best score only on this path; otherwise crediting waits
-			// until the scoop panel is moved out.
+			// until the scoop panel is moved out. The scoop counts as moved, so it credits no more.
+			isScopeMoved = true;
 			GetRewardeGold ();
 		}
 		gameOverVideoAd ();
-		isScopeMoved = false;
 
 	}
 
@@ -111,16 +112,16 @@ public class GameOver : MonoBehaviour
 		int rewardedGold = PlayerPrefs.GetInt ("rewardedGold");
 		rewardedGoldText.text = rewardedGold.ToString ();
 		GameManager.instance.SetBestScore ();
-		// The gold total is added two seconds later so the player first sees the old total and
-		// then the new one.
+		// Gold earned equals the run's score, e.g. score 40 with 120 stored becomes 160.
+		int gold = GameController.instance.revive_Score + PlayerPrefs.GetInt ("rewardedGold");
+		PlayerPrefs.SetInt ("rewardedGold", gold);
+		// The gold is credited now, but the new total is shown two seconds later so the player
+		// first sees the old total and then the new one.
 		Invoke ("ShowRewardGoldText", 2f);
 	}
 
 	void ShowRewardGoldText ()
 	{
-		// Gold earned equals the run's score, e.g. score 40 with 120 stored becomes 160.
-		int gold = GameController.instance.revive_Score + PlayerPrefs.GetInt ("rewardedGold");
-		PlayerPrefs.SetInt ("rewardedGold", gold);
 		int rewardedGold = PlayerPrefs.GetInt ("rewardedGold");
 		rewardedGoldText.text = rewardedGold.ToString ();
 		int bestScore = PlayerPrefs.GetInt ("HighScore");

@@ -12,7 +12,7 @@ public class GameOverTests
 	public void ScreenShowsRunAndCreditsRevivedRoundAtOnce ()
 	{
 		string[] shows = Play.Shows (Play.Run (Play.StartRound, Play.Goals (2), Play.Crash, "show", "wait 0.5", "show",
-			"click GameOver OnRewardedVideoButtonClicked", "wait 0.3", "hit Player Goal3", Play.Crash, "show", "wait 2.1", "show"));
+			"click GameOver OnRewardedVideoButtonClicked", "wait 0.3", "hit Player Goal3", Play.Crash, "show", "click GameOver OnCollidersClick", "wait 2.1", "show"));
 		Assert.Contains ("object Score text 2 at", shows [0]);
 		Assert.Contains ("object BestScore text 0 at", shows [0]);
 		Assert.Contains ("object Gold text 0 at", shows [0]);
@@ -77,12 +77,12 @@ public class GameOverTests
 	public void HomeAndReplayClearTheScore ()
 	{
 		string[] shows = Play.Shows (Play.Run (Play.StartRound, Play.Goals (2), Play.Crash, "click GameOver OnCollidersClick", "wait 2.1", "click GameOver OnReplayButtonClicked", "wait 0.1", "show",
-			Play.Goals (1), Play.Crash, "show", "click GameOver OnHomeButtonClicked", "wait 0.1", "show", Play.StartRound, Play.Crash, "show"));
+			Play.Goals (1), Play.Crash, "show", "click GameOver OnCollidersClick", "click GameOver OnHomeButtonClicked", "wait 0.1", "show", Play.StartRound, Play.Crash, "show"));
 		Assert.StartsWith ("GamePlay", shows [0]);
 		Assert.Contains ("isGameReset=1", shows [0]);
 		Assert.Contains ("object Score text 1 at", shows [1]);
 		Assert.StartsWith ("MainMenu", shows [2]);
-		Assert.Contains ("object Gold text 2 at", shows [2]);
+		Assert.Contains ("object Gold text 3 at", shows [2]);
 		Assert.Contains ("object Score text 0 at", shows [3]);
 	}
 
