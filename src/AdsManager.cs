@@ -97,8 +97,7 @@ public class AdsManager : MonoBehaviour
 
 	public void Initialize_Admob ()
 	{
-		string AppId = AdmobAppID_Android;
-		MobileAds.Initialize (AppId);
+		MobileAds.Initialize (AdmobAppID_Android);
 	}
 
 	public void RequestInterstitial_Admob ()
@@ -128,14 +127,10 @@ public class AdsManager : MonoBehaviour
 
 	public void RequestRewardBasedVideo ()
 	{
-		
-		string id = AdmobRewardedVideo_Android;
-
-
 		AdRequest request = new AdRequest.Builder ()
 			.Build ();
 
-		rewardBasedVideo.LoadAd (request, id);
+		rewardBasedVideo.LoadAd (request, AdmobRewardedVideo_Android);
 	}
 
 	private void RewardedVideoDelegates ()
@@ -157,8 +152,7 @@ public class AdsManager : MonoBehaviour
 
 	public void RequestAdmobBanner ()
 	{
-		string BannId = AdmobBanner_Android;
-		bannerView = new BannerView (BannId, AdSize.SmartBanner, AdPosition.Bottom);
+		bannerView = new BannerView (AdmobBanner_Android, AdSize.SmartBanner, AdPosition.Bottom);
 
 		// create an empty ad request
 		AdRequest request = new AdRequest.Builder ()

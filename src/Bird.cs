@@ -47,7 +47,7 @@ public class Bird : MonoBehaviour {
 	void Start () {
 		if (GameController.instance.reviveGamePlay) {
 			score = GameController.instance.revive_Score;
-			score_Text.GetComponent<Text> ().text = score + "";
+			score_Text.text = score + "";
 		}
 		else {
 			GameController.instance.reviveGamePlay = false;
@@ -83,7 +83,7 @@ public class Bird : MonoBehaviour {
 
 
     public void CandyTailHide(){
-        candyTail.gameObject.SetActive(false);
+        candyTail.SetActive(false);
     }
 
 
@@ -103,7 +103,7 @@ public class Bird : MonoBehaviour {
        		 	Debug.Log ("JD: goal hit");
         		// The scorer is identified by the name of the goal's grandparent, so goals must
         		// sit two levels below that object.
-        		GameManager.instance.AddScore (other.transform.parent.transform.parent.name);
+        		GameManager.instance.AddScore (other.transform.parent.parent.name);
         	}
       }
       else if (other.tag == "rainbow") {
@@ -140,8 +140,7 @@ public class Bird : MonoBehaviour {
 	}
 
 	public void ChangeColor(){
-		int selectedtPlayer = PlayerPrefs.GetInt ("selectedPlayer");
-		ChangeCurrentPlayerColor (selectedtPlayer);
+		ChangeCurrentPlayerColor (PlayerPrefs.GetInt ("selectedPlayer"));
 	}
 
 	public void ChangeCurrentPlayerColor(int player){
@@ -216,17 +215,17 @@ public class Bird : MonoBehaviour {
 				PlayerPrefs.SetInt ("selectedPlayer",2);
 				PlayerPrefs.Save ();
 				SetCurrentPlayerSprite ();
-                gameObject.transform.GetChild(0).transform.gameObject.GetComponent<tk2dSpriteAnimator>().Play("Player2");
+                transform.GetChild(0).GetComponent<tk2dSpriteAnimator>().Play("Player2");
                 // The trail is expected on the second child of the first child; a different
                 // hierarchy breaks this lookup.
-                psEffect = gameObject.transform.GetChild(0).GetChild(1).gameObject.GetComponent<ParticleSystem>();
+                psEffect = transform.GetChild(0).GetChild(1).GetComponent<ParticleSystem>();
                 changeTailColor(ref psEffect,2);
             } else if (n == 1){
 				PlayerPrefs.SetInt ("selectedPlayer",3);
 				PlayerPrefs.Save ();
 				SetCurrentPlayerSprite ();
-                gameObject.transform.GetChild(0).transform.gameObject.GetComponent<tk2dSpriteAnimator>().Play("Player3");
-                psEffect = gameObject.transform.GetChild(0).GetChild(1).gameObject.GetComponent<ParticleSystem>();
+                transform.GetChild(0).GetComponent<tk2dSpriteAnimator>().Play("Player3");
+                psEffect = transform.GetChild(0).GetChild(1).GetComponent<ParticleSystem>();
                 changeTailColor(ref psEffect,3);
 
 
@@ -239,16 +238,16 @@ public class Bird : MonoBehaviour {
 				PlayerPrefs.SetInt ("selectedPlayer",3);
 				PlayerPrefs.Save ();
 				SetCurrentPlayerSprite ();
-                gameObject.transform.GetChild(0).transform.gameObject.GetComponent<tk2dSpriteAnimator>().Play("Player3");
-                psEffect = gameObject.transform.GetChild(0).GetChild(1).gameObject.GetComponent<ParticleSystem>();
+                transform.GetChild(0).GetComponent<tk2dSpriteAnimator>().Play("Player3");
+                psEffect = transform.GetChild(0).GetChild(1).GetComponent<ParticleSystem>();
                 changeTailColor(ref psEffect,3);
 			}
 			else if (n == 1){
 				PlayerPrefs.SetInt ("selectedPlayer",1);
 				PlayerPrefs.Save ();
 				SetCurrentPlayerSprite ();
-                gameObject.transform.GetChild(0).transform.gameObject.GetComponent<tk2dSpriteAnimator>().Play("Player1");
-                psEffect = gameObject.transform.GetChild(0).GetChild(1).gameObject.GetComponent<ParticleSystem>();
+                transform.GetChild(0).GetComponent<tk2dSpriteAnimator>().Play("Player1");
+                psEffect = transform.GetChild(0).GetChild(1).GetComponent<ParticleSystem>();
                 changeTailColor(ref psEffect,1);
 			}
 		} else if(currentPlayer == 3){
@@ -259,16 +258,16 @@ public class Bird : MonoBehaviour {
 				PlayerPrefs.SetInt ("selectedPlayer",2);
 				PlayerPrefs.Save ();
 				SetCurrentPlayerSprite ();
-                gameObject.transform.GetChild(0).transform.gameObject.GetComponent<tk2dSpriteAnimator>().Play("Player2");
-                psEffect = gameObject.transform.GetChild(0).GetChild(1).gameObject.GetComponent<ParticleSystem>();
+                transform.GetChild(0).GetComponent<tk2dSpriteAnimator>().Play("Player2");
+                psEffect = transform.GetChild(0).GetChild(1).GetComponent<ParticleSystem>();
                 changeTailColor(ref psEffect, 2);
             }
 			else if (n == 1){
 				PlayerPrefs.SetInt ("selectedPlayer",1);
 				PlayerPrefs.Save ();
 				SetCurrentPlayerSprite ();
-                gameObject.transform.GetChild(0).transform.gameObject.GetComponent<tk2dSpriteAnimator>().Play("Player1");
-                psEffect = gameObject.transform.GetChild(0).GetChild(1).gameObject.GetComponent<ParticleSystem>();
+                transform.GetChild(0).GetComponent<tk2dSpriteAnimator>().Play("Player1");
+                psEffect = transform.GetChild(0).GetChild(1).GetComponent<ParticleSystem>();
                 changeTailColor(ref psEffect, 1);
             }
 		}
@@ -281,7 +280,7 @@ public class Bird : MonoBehaviour {
 	/// </summary>
 	public IEnumerator FadeInOutEffect(float f){
 		Debug.Log ("JD: fadding");
-		sparklesFadeInOut.gameObject.SetActive (true);
+		sparklesFadeInOut.SetActive (true);
 		SpriteRenderer t = sparklesFadeInOut.GetComponent<SpriteRenderer>();
 		t.color = new Color (t.color.r, t.color.g, t.color.b, 0f);
 		// fade in
@@ -301,7 +300,7 @@ public class Bird : MonoBehaviour {
 		// hiding.
 		t.color = new Color (t.color.r, t.color.g, t.color.b, 0f);
 		Debug.Log ("JD closing");
-		sparklesFadeInOut.gameObject.SetActive (false);
+		sparklesFadeInOut.SetActive (false);
 	}
 
 	#endregion

@@ -126,8 +126,7 @@ public class CharboostAdController : MonoBehaviour
     /// </summary>
     public bool isRewardedVideoAvailable()
     {
-        bool available = Chartboost.hasRewardedVideo(CBLocation.Default);
-        if (available)
+        if (Chartboost.hasRewardedVideo(CBLocation.Default))
         {
             return true;
         }

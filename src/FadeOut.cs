@@ -16,10 +16,10 @@ public class FadeOut : MonoBehaviour
 	IEnumerator fadeStart ()
 	{
 		yield return new WaitForSeconds (0.2f);
-		while (this.gameObject.GetComponent<tk2dTextMesh> ().color.a < 1) {
+		while (GetComponent<tk2dTextMesh> ().color.a < 1) {
 			// Each step adds 0.05 alpha every 0.05 seconds, so a full fade takes about 20 steps,
 			// roughly one second after the 0.2 second wait.
-			this.gameObject.GetComponent<tk2dTextMesh> ().color = new Color (1, 1, 1, this.gameObject.GetComponent<tk2dTextMesh> ().color.a + 0.05f);
+			GetComponent<tk2dTextMesh> ().color = new Color (1, 1, 1, GetComponent<tk2dTextMesh> ().color.a + 0.05f);
 			yield return new WaitForSeconds (0.05f);
 		}
 	}

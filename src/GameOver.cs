@@ -76,7 +76,7 @@ public class GameOver : MonoBehaviour
 		if (PlayerPrefs.GetInt ("isGameReset") != 1) {
 			
 			endScreenGUI.GetComponent<RectTransform> ().localPosition = Vector3.zero;
-			scoopGUI.gameObject.SetActive (false);
+			scoopGUI.SetActive (false);
 			// Credits gold and saves the best score only on this path; otherwise crediting waits
 			// until the scoop panel is moved out. The scoop counts as moved, so it credits no more.
 			isScopeMoved = true;
@@ -234,8 +234,7 @@ public class GameOver : MonoBehaviour
 	public void OnShowLeaderBoard ()
 	{
 
-		string android = leaderboardAndroid;
-		((PlayGamesPlatform)Social.Active).ShowLeaderboardUI (android);
+		((PlayGamesPlatform)Social.Active).ShowLeaderboardUI (leaderboardAndroid);
 	}
 
 	public void OnCollidersClick ()

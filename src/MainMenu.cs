@@ -43,7 +43,7 @@ public class MainMenu : MonoBehaviour
 			PlayerPrefs.SetInt ("selectedPlayer", 1);
 		int selectedPlayer = PlayerPrefs.GetInt ("selectedPlayer");
 		Debug.Log ("TELVOVIO start = " + selectedPlayer);
-		player.GetComponent<Image> ().sprite = playerTurn [PlayerPrefs.GetInt ("selectedPlayer") - 1];
+		player.GetComponent<Image> ().sprite = playerTurn [selectedPlayer - 1];
 
 		GetRewardeGold ();
 		MoveBackgrounds ();
@@ -131,8 +131,7 @@ public class MainMenu : MonoBehaviour
 
 	public void OnShowLeaderBoard ()
 	{
-		string android = leaderboardAndroid;
-		((PlayGamesPlatform)Social.Active).ShowLeaderboardUI (android);
+		((PlayGamesPlatform)Social.Active).ShowLeaderboardUI (leaderboardAndroid);
 	}
 
 	void MoveBackgrounds ()
@@ -147,23 +146,23 @@ public class MainMenu : MonoBehaviour
 	{
 		// Stops the character cycling so the selected player no longer changes while loading.
 		CancelInvoke ();
-		LoadingText.gameObject.SetActive (true);
-		SparkleAnim.gameObject.SetActive (false);
-		player.gameObject.SetActive (false);
+		LoadingText.SetActive (true);
+		SparkleAnim.SetActive (false);
+		player.SetActive (false);
 
 		// Values outside 1 to 3 show no loading animation.
 		switch (PlayerPrefs.GetInt ("selectedPlayer")) {
 
 		case 1:
-			LoadingCandyAnim1.gameObject.SetActive (true);
+			LoadingCandyAnim1.SetActive (true);
 			break;
 
 		case 2:
-			LoadingCandyAnim2.gameObject.SetActive (true);
+			LoadingCandyAnim2.SetActive (true);
 			break;
 
 		case 3:
-			LoadingCandyAnim3.gameObject.SetActive (true);
+			LoadingCandyAnim3.SetActive (true);
 			break;
 
 		}
@@ -195,9 +194,6 @@ public class MainMenu : MonoBehaviour
 		ao.allowSceneActivation = false;
 
 		while (!ao.isDone) {
-			// [0, 0.9] > [0, 1]
-			float progress = Mathf.Clamp01 (ao.progress / 0.9f);
-
 			// Loading completed
 			if (ao.progress == 0.9f) {
 				Debug.Log ("Press a key to start");
