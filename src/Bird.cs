@@ -67,7 +67,7 @@ public class Bird : MonoBehaviour {
 			if (transform.position.y < 1.8f && !GameManager.instance.end && !GameController.instance.gamePaused) {
 				// Zeroing velocity first makes every hop the same height regardless of how fast
 				// the bird was falling.
-				GetComponent<Rigidbody> ().velocity = new Vector3 (0f, 0f, 0f);
+				GetComponent<Rigidbody> ().velocity = Vector3.zero;
 				GetComponent<Rigidbody> ().AddForce (0f, jumpForce, 0f, ForceMode.Impulse);
 				GetComponent<AudioSource> ().Play ();
 			}
@@ -133,7 +133,7 @@ public class Bird : MonoBehaviour {
 	/// <summary>
 	/// The stored "selectedPlayer" integer must match a GameManager.Players value.
 	/// </summary>
-	private void SetCurrentPlayerSprite(){
+	private void SetCurrentPlayer(){
 		int selectedPlayer = PlayerPrefs.GetInt ("selectedPlayer");
 		GameManager.currentPlayer = (GameManager.Players)selectedPlayer;
 
@@ -214,7 +214,7 @@ public class Bird : MonoBehaviour {
             if (n == 0) {
 				PlayerPrefs.SetInt ("selectedPlayer",2);
 				PlayerPrefs.Save ();
-				SetCurrentPlayerSprite ();
+				SetCurrentPlayer ();
                 transform.GetChild(0).GetComponent<tk2dSpriteAnimator>().Play("Player2");
                 // The trail is expected on the second child of the first child; a different
                 // hierarchy breaks this lookup.
@@ -223,7 +223,7 @@ public class Bird : MonoBehaviour {
             } else if (n == 1){
 				PlayerPrefs.SetInt ("selectedPlayer",3);
 				PlayerPrefs.Save ();
-				SetCurrentPlayerSprite ();
+				SetCurrentPlayer ();
                 transform.GetChild(0).GetComponent<tk2dSpriteAnimator>().Play("Player3");
                 psEffect = transform.GetChild(0).GetChild(1).GetComponent<ParticleSystem>();
                 changeTailColor(ref psEffect,3);
@@ -237,7 +237,7 @@ public class Bird : MonoBehaviour {
 				
 				PlayerPrefs.SetInt ("selectedPlayer",3);
 				PlayerPrefs.Save ();
-				SetCurrentPlayerSprite ();
+				SetCurrentPlayer ();
                 transform.GetChild(0).GetComponent<tk2dSpriteAnimator>().Play("Player3");
                 psEffect = transform.GetChild(0).GetChild(1).GetComponent<ParticleSystem>();
                 changeTailColor(ref psEffect,3);
@@ -245,7 +245,7 @@ public class Bird : MonoBehaviour {
 			else if (n == 1){
 				PlayerPrefs.SetInt ("selectedPlayer",1);
 				PlayerPrefs.Save ();
-				SetCurrentPlayerSprite ();
+				SetCurrentPlayer ();
                 transform.GetChild(0).GetComponent<tk2dSpriteAnimator>().Play("Player1");
                 psEffect = transform.GetChild(0).GetChild(1).GetComponent<ParticleSystem>();
                 changeTailColor(ref psEffect,1);
@@ -257,7 +257,7 @@ public class Bird : MonoBehaviour {
 			if (n == 0) {
 				PlayerPrefs.SetInt ("selectedPlayer",2);
 				PlayerPrefs.Save ();
-				SetCurrentPlayerSprite ();
+				SetCurrentPlayer ();
                 transform.GetChild(0).GetComponent<tk2dSpriteAnimator>().Play("Player2");
                 psEffect = transform.GetChild(0).GetChild(1).GetComponent<ParticleSystem>();
                 changeTailColor(ref psEffect, 2);
@@ -265,7 +265,7 @@ public class Bird : MonoBehaviour {
 			else if (n == 1){
 				PlayerPrefs.SetInt ("selectedPlayer",1);
 				PlayerPrefs.Save ();
-				SetCurrentPlayerSprite ();
+				SetCurrentPlayer ();
                 transform.GetChild(0).GetComponent<tk2dSpriteAnimator>().Play("Player1");
                 psEffect = transform.GetChild(0).GetChild(1).GetComponent<ParticleSystem>();
                 changeTailColor(ref psEffect, 1);
